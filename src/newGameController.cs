@@ -264,7 +264,7 @@ public class newGameController : MonoBehaviour
     /// </summary>
     IEnumerator calculateMove(){
         AI ai = new AI ();
-        int[] action = ai.getMove (ai.parseState (boardInstance, currentTurn, remainingGoats), 2);
+        int[] action = ai.getMove (ai.parseState (boardInstance, currentTurn, remainingGoats), menuManager.difficulty);
         // This is set before the first yield. The coroutine runs synchronously up to that point,
         // so Update sees thinking as true on the next frame.
         thinking = true;
