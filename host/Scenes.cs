@@ -50,19 +50,16 @@ public static class Scenes
         return make(name, parent).AddComponent<Text>();
     }
 
-    static Button button(string name, GameObject parent, Action onClick)
+    static void button(string name, GameObject parent, Action onClick)
     {
-        Button b = make(name, parent).AddComponent<Button>();
-        b.onClick.AddListener(onClick);
-        return b;
+        make(name, parent).AddComponent<Button>().onClick.AddListener(onClick);
     }
 
-    static BoxCollider box(GameObject o, Vector3 center, Vector3 size)
+    static void box(GameObject o, Vector3 center, Vector3 size)
     {
         BoxCollider b = o.AddComponent<BoxCollider>();
         b.center = center;
         b.size = size;
-        return b;
     }
 
     static GameObject board(string tag = "Untagged")

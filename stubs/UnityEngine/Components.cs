@@ -51,8 +51,9 @@ namespace UnityEngine
                             if (from < lo || from > hi) near = float.MaxValue;
                             continue;
                         }
-                        near = Math.Max(near, Math.Min((lo - from) / d, (hi - from) / d));
-                        far = Math.Min(far, Math.Max((lo - from) / d, (hi - from) / d));
+                        float toLo = (lo - from) / d, toHi = (hi - from) / d;
+                        near = Math.Max(near, Math.Min(toLo, toHi));
+                        far = Math.Min(far, Math.Max(toLo, toHi));
                     }
                     if (near <= far && near < best)
                     {

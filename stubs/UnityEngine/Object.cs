@@ -50,7 +50,7 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             activeSelf = value;
-            PlayerLoop.wakeAll();
+            if (value) PlayerLoop.wakeAll();
         }
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();

@@ -95,7 +95,6 @@ namespace UnityEngine
 
         internal void resume()
         {
-            if (done) return;
             if (!owner) { done = true; return; }
             if (body.Current is WaitForSeconds s && Time.time < s.until) return;
             if (body.Current is WaitWhile w && w.predicate()) return;
