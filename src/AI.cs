@@ -102,10 +102,10 @@ public class AI
         int value = 0;
 
         // Counts goats in hand plus goats on the board.
-        int outsideGoats = s.OutsideGoats;
+        int totalGoats = s.OutsideGoats;
         for (int i = 0; i < s.Board.Length; i++)
             if (s.Board[i] == 'G')
-                outsideGoats++;
+                totalGoats++;
 
         int moveCount = 0;
         int captureCount = 0;
@@ -123,7 +123,7 @@ public class AI
 
         if (newGameController.currentMode == newGameController.GameModes.TigerCPU)
         {
-            value -= outsideGoats;
+            value -= totalGoats;
             value += moveCount;
             value += captureCount;
         }
@@ -131,7 +131,7 @@ public class AI
         {
             // For the goat CPU, each empty neighbour of a tiger costs 1 and each open capture
             // costs 5.
-            value += outsideGoats;
+            value += totalGoats;
             for (int i = 0; i < s.Board.Length; i++)
             {
                 if (s.Board[i] == 'T')
