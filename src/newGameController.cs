@@ -174,18 +174,18 @@ public class newGameController : MonoBehaviour
     /// </summary>
     public static int vectorToIndex(Vector3 point){
         Vector2 flatPoint = new Vector2 (point.x, point.z);
-        int resultX = -1;
+        int resultIndex = -1;
         float distance = float.MaxValue;
         for (int i = 0; i < 25; i++) {
             Vector3 threeCoor = indexToVector (i);
             Vector2 iCoord = new Vector2(threeCoor.x, threeCoor.z);
             float d = Vector2.Distance (flatPoint, iCoord);
             if (d < distance) {
-                resultX = i;
+                resultIndex = i;
                 distance = d;
             }
         }
-        return resultX;
+        return resultIndex;
     }
 
     /// <summary>
@@ -294,9 +294,9 @@ public class newGameController : MonoBehaviour
     }
 
     public GameObject createEmptyGO(){
-        GameObject einz = new GameObject ();
-        einz.tag = "empty";
-        return einz;
+        GameObject emptyObject = new GameObject ();
+        emptyObject.tag = "empty";
+        return emptyObject;
     }
 
     /// <summary>
@@ -329,10 +329,10 @@ public class newGameController : MonoBehaviour
     /// move(int) receiver for SendMessage.
     /// </summary>
     void movePiece(int from, int to){
-        GameObject tigerInstance = boardInstance [from];
-        tigerInstance.SendMessage ("move", to);
+        GameObject piece = boardInstance [from];
+        piece.SendMessage ("move", to);
         board.SendMessage ("playMoveSound");
-        boardInstance [to] = tigerInstance;
+        boardInstance [to] = piece;
         boardInstance [from] = createEmptyGO ();
     }
 
