@@ -89,9 +89,9 @@ public class tiger : MonoBehaviour
         // board at y = 0.05.
         List<int[]> dest = newGameController.getLegalActionsTiger (index);
         foreach (int[] n in dest) {
-            Vector3 gccordinate = newGameController.indexToVector (n [2]);
-            gccordinate.y = 0.05f;
-            GameObject circle = Instantiate (circleprefab, gccordinate, circleprefab.transform.rotation);
+            Vector3 position = newGameController.indexToVector (n [2]);
+            position.y = 0.05f;
+            GameObject circle = Instantiate (circleprefab, position, circleprefab.transform.rotation);
             circle.GetComponent<marker> ().setIndex (n[2]);
             circles.Add (circle);
         }
