@@ -7,7 +7,7 @@ public class ReverseNormals : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-		MeshFilter filter = GetComponent(typeof(MeshFilter)) as MeshFilter;
+		MeshFilter filter = GetComponent<MeshFilter>();
 		if (filter != null)
 		{
 			// Reading mesh gives this object its own mesh instance, so the shared asset is not
