@@ -71,8 +71,8 @@ public class newGameController : MonoBehaviour
     /// row 1, column 2, which gives (5, 0, -2.5).
     /// </summary>
     public static Vector3 indexToVector(int x){
-        float xpos = (x % 5) * (5f / 2);
-        float zpos = (x / 5) * (-5f / 2);
+        float xpos = (x % 5) * 2.5f;
+        float zpos = (x / 5) * -2.5f;
         return new Vector3 (xpos, 0, zpos);
     }
 
@@ -222,19 +222,19 @@ public class newGameController : MonoBehaviour
         if (selectedTiger != null && selectedTiger.GetComponent<tiger>().is_moving){
             return;
         }
-        if((Input.GetMouseButtonDown(0))){
+        if(Input.GetMouseButtonDown(0)){
             RaycastHit hit;
             Ray ray = cymera.ScreenPointToRay(Input.mousePosition);
             if(Physics.Raycast(ray, out hit))
             {
-                if ((hit.collider.tag == "tiger")) {
+                if (hit.collider.tag == "tiger") {
                     if(selectedTiger){
                         selectedTiger.SendMessage ("deselect");
                     }
                     selectedTiger = hit.collider.gameObject;
 					selectedTiger.SendMessage("select");
 				}
-                if ((hit.collider.tag == "gui")) {
+                if (hit.collider.tag == "gui") {
                     int dest = hit.collider.gameObject.GetComponent<marker> ().getIndex ();
                     int src  = selectedTiger.GetComponent<tiger> ().getIndex ();
                     List<int[]> legalActions = getLegalActionsTiger (src);
