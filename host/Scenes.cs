@@ -109,12 +109,12 @@ public static class Scenes
 
     static void game()
     {
-        GameObject cymera = make("Main Camera");
-        cymera.transform.position = new Vector3(5, 12, -5);
-        cymera.transform.rotation = Quaternion.Euler(90, 0, 0);
-        Camera camera = cymera.AddComponent<Camera>();
+        GameObject cameraObject = make("Main Camera");
+        cameraObject.transform.position = new Vector3(5, 12, -5);
+        cameraObject.transform.rotation = Quaternion.Euler(90, 0, 0);
+        Camera camera = cameraObject.AddComponent<Camera>();
         camera.fieldOfView = 53.13f;
-        cymera.AddComponent<userCamControl>();
+        cameraObject.AddComponent<userCamControl>();
 
         GameObject boardObject = board("board");
         boardObject.transform.position = new Vector3(5, -0.5f, -5);
@@ -187,13 +187,13 @@ public static class Scenes
 
     static void selectionScene()
     {
-        GameObject cymera = make("Cymera");
-        cymera.transform.position = new Vector3(0, 8, -10);
-        cymera.transform.rotation = Quaternion.Euler(40, 0, 0);
-        cymera.AddComponent<Camera>();
-        cymera.AddComponent<SelectionSceneCamera>();
+        GameObject cameraObject = make("Main Camera");
+        cameraObject.transform.position = new Vector3(0, 8, -10);
+        cameraObject.transform.rotation = Quaternion.Euler(40, 0, 0);
+        cameraObject.AddComponent<Camera>();
+        cameraObject.AddComponent<SelectionSceneCamera>();
         GameObject canvas = make("Canvas");
-        BoardSelector selector = serialize(make("BoardSelector").AddComponent<BoardSelector>(), "Cymera", cymera);
+        BoardSelector selector = serialize(make("BoardSelector").AddComponent<BoardSelector>(), "Cymera", cameraObject);
         selector.board = prefab(board());
         selector.markers = Enumerable.Range(0, 3).Select(i => make("marker" + i, canvas)).ToArray();
         foreach (GameObject m in selector.markers)

@@ -6,7 +6,7 @@ using Xunit;
 
 public class SelectionTests : HostTest
 {
-    static float cameraX => GameObject.Find("Cymera").transform.position.x;
+    static float cameraX => GameObject.Find("Main Camera").transform.position.x;
 
     static float[] markerAlphas => Enumerable.Range(0, 3).Select(i => find<Image>("marker" + i).color.a).ToArray();
 
