@@ -83,6 +83,7 @@ public class goat : MonoBehaviour
         {
             DestroyImmediate(item);
         }
+        circles.Clear();
     }
 
     /// <summary>
@@ -117,6 +118,7 @@ public class goat : MonoBehaviour
         {
             DestroyImmediate(item);
         }
+        circles.Clear();
     }
 
 }

@@ -102,6 +102,7 @@ public class tiger : MonoBehaviour
         foreach (GameObject obj in circles) {
             DestroyImmediate (obj);
         }
+        circles.Clear ();
     }
 
 }
