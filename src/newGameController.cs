@@ -131,6 +131,7 @@ public class newGameController : MonoBehaviour
                             Vector3 finalPosition = indexToVector (index);
                             GameObject goatInstance = Instantiate (goats [rnd], finalPosition, goatRot);
                             goatInstance.GetComponent<goat> ().setIndex (index);
+                            Destroy (boardInstance [index]);
                             boardInstance [index] = goatInstance;
                             remainingGoats--;
                             changeTurn (); 
@@ -155,6 +156,7 @@ public class newGameController : MonoBehaviour
                             // Each action is {from, captured cell, to}, with -1 when nothing is
                             // captured.
                             if (c [2] == dest && c [0] == src) {
+                                Destroy (boardInstance [dest]);
                                 boardInstance [dest] = selectedGoat;
                                 boardInstance [src] = createEmptyGO ();
                                 selectedGoat.GetComponent<goat> ().move (dest);
@@ -275,6 +277,7 @@ public class newGameController : MonoBehaviour
             int rnd = Random.Range (0, goats.Count);
             Vector3 finalPosition = indexToVector (action [2]);
             GameObject goatInstance = Instantiate (goats [rnd], finalPosition, goats [rnd].transform.rotation);
+            Destroy (boardInstance[action[2]]);
             boardInstance[action[2]] = goatInstance;
             remainingGoats--;
         } else {
@@ -332,6 +335,7 @@ public class newGameController : MonoBehaviour
         GameObject piece = boardInstance [from];
         piece.SendMessage ("move", to);
         board.SendMessage ("playMoveSound");
+        Destroy (boardInstance [to]);
         boardInstance [to] = piece;
         boardInstance [from] = createEmptyGO ();
     }
