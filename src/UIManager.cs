@@ -95,13 +95,13 @@ public class UIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Minutes use integer division and seconds are rounded with "F0". For example, 754.2 s shows
-    /// as "12:34". Time.time is scaled, so the timer halts while paused.
+    /// Minutes use integer division and seconds are whole and padded to two digits. For example,
+    /// 754.2 s shows as "12:34" and 65.9 s as "1:05". Time.time is scaled, so the timer halts while paused.
     /// </summary>
     void updateTime(){
         float diff = Time.time - startTime;
         string minutes = ((int)diff / 60).ToString();
-        string seconds = (diff % 60).ToString ("F0");
+        string seconds = ((int)diff % 60).ToString ("00");
         timerText.text = minutes + ":" + seconds;
     }
 
