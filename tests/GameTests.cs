@@ -10,6 +10,9 @@ public class GameTests : HostTest
 
     static string text(string name) => find<Text>(name).text;
 
+    // Each empty cell keeps one placeholder; beside them stay only the four set under the tigers at the start.
+    static void onePlaceholderAnEmptyCell() => Assert.Equal(board().Count(c => c == 'E') + 4, count("New Game Object"));
+
     static int[] cellsOf(string objectName) => PlayerLoop.objects
         .Where(o => o.name == objectName && o.activeInHierarchy)
         .Select(o => newGameController.vectorToIndex(o.transform.position)).OrderBy(i => i).ToArray();
@@ -21,6 +24,7 @@ public class GameTests : HostTest
         {
             GameObject g = Object.Instantiate(controller.goats[0], newGameController.indexToVector(i), Quaternion.identity);
             g.GetComponent<goat>().setIndex(i);
+            Object.Destroy(newGameController.boardInstance[i]);
             newGameController.boardInstance[i] = g;
         }
         controller.remainingGoats = 0;
@@ -47,6 +51,7 @@ public class GameTests : HostTest
         run("click " + cell(1), "click " + cell(4), "click " + cell(3), "wait 1", "click " + cell(1));
         Assert.Empty(cellsOf("marker(Clone)"));
         Assert.Equal("Goat's Turn", text("turnText"));
+        onePlaceholderAnEmptyCell();
     }
 
     [Fact]
@@ -59,6 +64,7 @@ public class GameTests : HostTest
         Assert.Equal(new[] { 1, 3 }, cellsOf("marker(Clone)"));
         run("click " + cell(3));
         Assert.Equal("TEEGT", board().Substring(0, 5));
+        onePlaceholderAnEmptyCell();
         Assert.Equal("Tiger's Turn", text("turnText"));
     }
 
@@ -76,6 +82,7 @@ public class GameTests : HostTest
         Scenes.boot();
         run("press SinglePlayer", "press PlayAsTiger", "wait 2.2");
         Assert.Equal(1, board().Count(c => c == 'G'));
+        onePlaceholderAnEmptyCell();
         Assert.Equal(newGameController.Turn.tiger, controller.currentTurn);
     }
 
@@ -104,7 +111,7 @@ public class GameTests : HostTest
         Assert.Equal(19, count("whiteGoat(Clone)"));
         Assert.Equal(1, PlayerLoop.objects.Count(o => o.name == "redGoat(Clone)" && o.GetComponent<Image>().color.a == 1));
         run("wait 60");
-        Assert.StartsWith("1:", text("timerText"));
+        Assert.Matches(@"^1:0\d$", text("timerText"));
     }
 
     [Fact]
