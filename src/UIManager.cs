@@ -96,7 +96,8 @@ public class UIManager : MonoBehaviour
 
     /// <summary>
     /// Minutes use integer division and seconds are whole and padded to two digits. For example,
-    /// 754.2 s shows as "12:34" and 65.9 s as "1:05". Time.time is scaled, so the timer halts while paused.
+    /// 754.2 s shows as "12:34" and 65.9 s as "1:05". Time.time is scaled, so the timer halts
+    /// while paused.
     /// </summary>
     void updateTime(){
         float diff = Time.time - startTime;
